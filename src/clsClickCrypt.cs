@@ -1,0 +1,101 @@
+using System;
+
+namespace cspClickCrypt
+{
+    public class clsClickCrypt
+    {
+        public string APPPATH;
+
+        public string HiraEncryption(string srcPw, string srcStr, string tappPath = "")
+        {
+            cspClickCryptCSharp.clsCryption CClsF = new cspClickCryptCSharp.clsCryption();
+            if (String.Equals(Microsoft.VisualBasic.Strings.Trim(srcStr), "", StringComparison.Ordinal)) return "";
+            string strReturnString = CClsF.encryptFromHiraEncryption(srcPw, srcStr, tappPath);
+            CClsF = null;
+            return strReturnString;
+        }
+
+        public string HiraDecryption(string srcPw, string srcStr, string tappPath = "")
+        {
+            if (String.IsNullOrEmpty(srcStr)) return null;
+
+            cspClickCryptCSharp.clsCryption CClsF = new cspClickCryptCSharp.clsCryption();
+            if (String.Equals(Microsoft.VisualBasic.Strings.Trim(srcStr), "UgW4A4Ub6Y6Za/wUBVeXKg==", StringComparison.Ordinal)) return ""; // 암호화된 wordkey or ukey or admin pass 값이 없으면 "" 리턴.
+            string strReturnString = CClsF.decryptFromHiraEncryption(srcPw, srcStr, tappPath);
+            CClsF = null;
+
+            if (String.IsNullOrEmpty(strReturnString)) return null;
+            else
+            {
+                if ((int)strReturnString[0] == 32 && strReturnString.Length < 13) strReturnString = ""; // 복호화 리턴값 = " ..." 일때  ""
+                if (!String.Equals(strReturnString, "", StringComparison.Ordinal))
+                    if ((int)strReturnString[strReturnString.Length-1] == 0)
+                        return strReturnString.ToString().Substring(0, strReturnString.Length - 1);
+                    else
+                        return strReturnString.ToString().Substring(0, strReturnString.Length);
+                else
+                    return strReturnString;
+            }
+        }
+
+        public string encryptFromMD5(ref string srcString, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue("")] ref string tappPath)
+        {
+            string encryptString = "";
+            APPPATH = tappPath;
+            if (String.Equals(Microsoft.VisualBasic.Strings.Trim(APPPATH), "", StringComparison.Ordinal)) APPPATH = cspClickCrypt.My.MyProject.Application.Info.DirectoryPath;
+
+            encryptString = modClickCrypt.GetMd5Hash(srcString);
+            return encryptString;
+        }
+
+        public string encryptFromSha256(ref string srcString, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue("")] ref string tappPath)
+        {
+            string encryptString = "";
+            APPPATH = tappPath;
+            if (String.Equals(Microsoft.VisualBasic.Strings.Trim(APPPATH), "", StringComparison.Ordinal)) APPPATH = cspClickCrypt.My.MyProject.Application.Info.DirectoryPath;
+
+            encryptString = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(modClickCrypt.GetSha256Hash(srcString));
+            return encryptString;
+        }
+
+        public string encryptFromSha512(ref string srcString, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue("")] ref string tappPath)
+        {
+            string encryptString = "";
+            APPPATH = tappPath;
+            if (String.Equals(Microsoft.VisualBasic.Strings.Trim(APPPATH), "", StringComparison.Ordinal)) APPPATH = cspClickCrypt.My.MyProject.Application.Info.DirectoryPath;
+
+            encryptString = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(modClickCrypt.GetSha512Hash(srcString));
+            return encryptString;
+        }
+
+        public string encryptFromMD5_1(ref string srcString, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue("")] ref string tappPath)
+        {
+            string encryptString = "";
+            APPPATH = tappPath;
+            if (String.Equals(Microsoft.VisualBasic.Strings.Trim(APPPATH), "", StringComparison.Ordinal)) APPPATH = cspClickCrypt.My.MyProject.Application.Info.DirectoryPath;
+
+            encryptString = modClickCrypt.ComputeHash(srcString, "MD5", null);
+            return encryptString;
+        }
+
+        public string encryptFromSha256_1(ref string srcString, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue("")] ref string tappPath)
+        {
+            string encryptString = "";
+            APPPATH = tappPath;
+            if (String.Equals(Microsoft.VisualBasic.Strings.Trim(APPPATH), "", StringComparison.Ordinal)) APPPATH = cspClickCrypt.My.MyProject.Application.Info.DirectoryPath;
+
+            encryptString = modClickCrypt.ComputeHash(srcString, "SHA256", null);
+            return encryptString;
+        }
+
+        public string encryptFromSha512_1(ref string srcString, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue("")] ref string tappPath)
+        {
+            string encryptString = "";
+            APPPATH = tappPath;
+            if (String.Equals(Microsoft.VisualBasic.Strings.Trim(APPPATH), "", StringComparison.Ordinal)) APPPATH = cspClickCrypt.My.MyProject.Application.Info.DirectoryPath;
+
+            encryptString = modClickCrypt.ComputeHash(srcString, "SHA512", null);
+            return encryptString;
+        }
+    }
+}
