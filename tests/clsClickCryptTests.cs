@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using cspClickCrypt;
 using Xunit;
 
 namespace cspClickCrypt.Tests
