@@ -146,8 +146,10 @@ namespace cspClickCrypt
                 Random random = new Random();
                 int saltSize = random.Next(minSaltSize, maxSaltSize);
                 saltBytes = new byte[saltSize - 1 + 1];
-                RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider();
-                rng.GetNonZeroBytes(saltBytes);
+                using (RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider())
+                {
+                    rng.GetNonZeroBytes(saltBytes);
+                }
             }
 
             byte[] plainTextBytes = Encoding.UTF8.GetBytes(plainText);
@@ -180,6 +182,7 @@ namespace cspClickCrypt
             }
 
             var hashBytes = hash.ComputeHash(plainTextWithSaltBytes);
+            hash.Dispose();
             byte[] hashWithSaltBytes = new byte[hashBytes.Length + saltBytes.Length - 1 + 1];
             int limit3 = hashBytes.Length - 1;
             for (int i = 0; i <= limit3; i++) hashWithSaltBytes[i] = hashBytes[i];
