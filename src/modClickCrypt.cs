@@ -145,7 +145,7 @@ namespace cspClickCrypt
                 int maxSaltSize = 8;
                 Random random = new Random();
                 int saltSize = random.Next(minSaltSize, maxSaltSize);
-                saltBytes = new byte[saltSize - 1 + 1];
+                saltBytes = new byte[saltSize];
                 using (RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider())
                 {
                     rng.GetNonZeroBytes(saltBytes);
@@ -153,16 +153,15 @@ namespace cspClickCrypt
             }
 
             byte[] plainTextBytes = Encoding.UTF8.GetBytes(plainText);
-            byte[] plainTextWithSaltBytes = new byte[plainTextBytes.Length + saltBytes.Length - 1 + 1];
+            byte[] plainTextWithSaltBytes = new byte[plainTextBytes.Length + saltBytes.Length];
             int limit = plainTextBytes.Length - 1;
             for (int i = 0; i <= limit; i++) plainTextWithSaltBytes[i] = plainTextBytes[i];
             int limit2 = saltBytes.Length - 1;
             for (int i = 0; i <= limit2; i++) plainTextWithSaltBytes[plainTextBytes.Length + i] = saltBytes[i];
             if (hashAlgorithm == null) hashAlgorithm = "";
-            string strSwitchValue = hashAlgorithm.ToUpper();
 
             HashAlgorithm hash;
-            switch (strSwitchValue)
+            switch (hashAlgorithm.ToUpper())
             {
                 case "SHA1":
                     hash = new SHA1Managed();
@@ -183,7 +182,7 @@ namespace cspClickCrypt
 
             var hashBytes = hash.ComputeHash(plainTextWithSaltBytes);
             hash.Dispose();
-            byte[] hashWithSaltBytes = new byte[hashBytes.Length + saltBytes.Length - 1 + 1];
+            byte[] hashWithSaltBytes = new byte[hashBytes.Length + saltBytes.Length];
             int limit3 = hashBytes.Length - 1;
             for (int i = 0; i <= limit3; i++) hashWithSaltBytes[i] = hashBytes[i];
             int limit4 = saltBytes.Length - 1;
@@ -194,12 +193,10 @@ namespace cspClickCrypt
 
         public static bool VerifyHash(string plainText, string hashAlgorithm, string hashValue)
         {
-            bool VerifyHashRet = false;        
             var hashWithSaltBytes = Convert.FromBase64String(hashValue);
             if (hashAlgorithm == null) hashAlgorithm = "";
             int hashSizeInBits;
-            string strSwitchValue = hashAlgorithm.ToUpper();
-            switch (strSwitchValue)
+            switch (hashAlgorithm.ToUpper())
             {
                 case "SHA1":
                     hashSizeInBits = 160;
@@ -219,14 +216,13 @@ namespace cspClickCrypt
             }
 
 
-            int hashSizeInBytes = (int)Math.Round(hashSizeInBits / 8d);
+            int hashSizeInBytes = hashSizeInBits / 8;
             if (hashWithSaltBytes.Length < hashSizeInBytes) return false;
-            byte[] saltBytes = new byte[hashWithSaltBytes.Length - hashSizeInBytes - 1 + 1];
+            byte[] saltBytes = new byte[hashWithSaltBytes.Length - hashSizeInBytes];
             int limit = saltBytes.Length - 1;
             for (int i = 0; i <= limit; i++) saltBytes[i] = hashWithSaltBytes[hashSizeInBytes + i];
             string expectedHashString = ComputeHash(plainText, hashAlgorithm, saltBytes);
-            VerifyHashRet = String.Equals(hashValue, expectedHashString, StringComparison.Ordinal);
-            return VerifyHashRet;
+            return String.Equals(hashValue, expectedHashString, StringComparison.Ordinal);
         }
 
 
