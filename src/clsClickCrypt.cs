@@ -54,7 +54,7 @@ namespace cspClickCrypt
             APPPATH = tappPath;
             if (String.Equals(Microsoft.VisualBasic.Strings.Trim(APPPATH), "", StringComparison.Ordinal)) APPPATH = cspClickCrypt.My.MyProject.Application.Info.DirectoryPath;
 
-            encryptString = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(modClickCrypt.GetSha256Hash(srcString));
+            encryptString = modClickCrypt.GetSha256Hash(srcString);
             return encryptString;
         }
 
@@ -64,7 +64,7 @@ namespace cspClickCrypt
             APPPATH = tappPath;
             if (String.Equals(Microsoft.VisualBasic.Strings.Trim(APPPATH), "", StringComparison.Ordinal)) APPPATH = cspClickCrypt.My.MyProject.Application.Info.DirectoryPath;
 
-            encryptString = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(modClickCrypt.GetSha512Hash(srcString));
+            encryptString = modClickCrypt.GetSha512Hash(srcString);
             return encryptString;
         }
 

@@ -54,7 +54,7 @@ namespace cspClickCrypt
         /// </summary>
         /// <param name="input">암호화할 문자</param>
         /// <returns>암호Hash값 문자열 </returns>
-        public static object GetSha256Hash(string input) 
+        public static string GetSha256Hash(string input)
         {
             using (var sha256 = System.Security.Cryptography.SHA256.Create()) 
             {
@@ -97,12 +97,11 @@ namespace cspClickCrypt
         /// </summary>
         /// <param name="input">암호화할 문자</param>
         /// <returns>암호Hash값 문자열 </returns>
-        public static object GetSha512Hash(string input) 
+        public static string GetSha512Hash(string input)
         {
             using (var sha512 = System.Security.Cryptography.SHA512.Create())
             {
-                byte[] result = null;
-                result = sha512.ComputeHash(Encoding.Default.GetBytes(input));
+                var result = sha512.ComputeHash(Encoding.Default.GetBytes(input));
                 var strResult = new StringBuilder();
                 Array.ForEach(result, x => strResult.Append(x.ToString("X2")));
                 return strResult.ToString();
