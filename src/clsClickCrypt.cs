@@ -10,9 +10,7 @@ namespace cspClickCrypt
         {
             cspClickCryptCSharp.clsCryption CClsF = new cspClickCryptCSharp.clsCryption();
             if (String.Equals(Microsoft.VisualBasic.Strings.Trim(srcStr), "", StringComparison.Ordinal)) return "";
-            string strReturnString = CClsF.encryptFromHiraEncryption(srcPw, srcStr, tappPath);
-            CClsF = null;
-            return strReturnString;
+            return CClsF.encryptFromHiraEncryption(srcPw, srcStr, tappPath);
         }
 
         public string HiraDecryption(string srcPw, string srcStr, string tappPath = "")
@@ -22,17 +20,16 @@ namespace cspClickCrypt
             cspClickCryptCSharp.clsCryption CClsF = new cspClickCryptCSharp.clsCryption();
             if (String.Equals(Microsoft.VisualBasic.Strings.Trim(srcStr), "UgW4A4Ub6Y6Za/wUBVeXKg==", StringComparison.Ordinal)) return ""; // 암호화된 wordkey or ukey or admin pass 값이 없으면 "" 리턴.
             string strReturnString = CClsF.decryptFromHiraEncryption(srcPw, srcStr, tappPath);
-            CClsF = null;
 
             if (String.IsNullOrEmpty(strReturnString)) return null;
             else
             {
-                if ((int)strReturnString[0] == 32 && strReturnString.Length < 13) strReturnString = ""; // 복호화 리턴값 = " ..." 일때  ""
+                if (strReturnString[0] == ' ' && strReturnString.Length < 13) strReturnString = ""; // 복호화 리턴값 = " ..." 일때  ""
                 if (!String.Equals(strReturnString, "", StringComparison.Ordinal))
-                    if ((int)strReturnString[strReturnString.Length-1] == 0)
-                        return strReturnString.ToString().Substring(0, strReturnString.Length - 1);
+                    if (strReturnString[strReturnString.Length-1] == '\0')
+                        return strReturnString.Substring(0, strReturnString.Length - 1);
                     else
-                        return strReturnString.ToString().Substring(0, strReturnString.Length);
+                        return strReturnString.Substring(0, strReturnString.Length);
                 else
                     return strReturnString;
             }
